@@ -353,7 +353,7 @@ namespace lorsanex
         /// </summary>
         public bool IsAttAccepted()
         {
-            return UnityBridgeFunc.GetATT() == 1;
+            return UnityBridgeFunc.GetATT() == 2;
         }
 
         /// <summary>
