@@ -253,7 +253,7 @@ namespace lorsanex
         public void LinkAccoutResult(string codestr)
         {
             var result = new LinkResult();
-            result.isSuccess = codestr == "1" ? true : false;
+            result.isSuccess = codestr == "1";
             if (callbacks.TryGetValue("LinkAccoutResult", out var callback))
             {
                 callback(result);
@@ -371,13 +371,13 @@ namespace lorsanex
         /// <summary>
         /// 请求ATT权限回调 1 已接受，0 未接受
         /// </summary>
-        /// <param name="is1"></param>
-        public void RequestATTResult(string is1)
+        /// <param name="codestr"></param>
+        public void RequestATTResult(string codestr)
         {
             if (callbacks.TryGetValue("RequestATT", out var callback))
             {
                 var result = new ATTInfo();
-                result.isAccepted = is1 == "1" ? true : false;
+                result.isAccepted = codestr == "1";
                 callback(result);
                 callbacks.Remove("RequestATT");
             }
