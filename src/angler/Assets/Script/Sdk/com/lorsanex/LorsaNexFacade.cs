@@ -311,26 +311,27 @@ namespace lorsanex
             string serverurl = GContext.container.Resolve<asap.core.IConfig>(null).Get<string>("AGG_SERVER", globalServerUrl);
             string url = serverurl == globalServerUrl ? "https://account-service.example/template/appCancel/note.html" :
                 "https://account-service-test.example/appCancel/note.html";
-            string sdkurl = "sdkurl=" + serverurl; Params.Add(sdkurl);
-            string appid = "appid=YOUR_APP_ID"; Params.Add(appid);
-            string clientid = "clientid=YOUR_CLIENT_ID"; Params.Add(clientid);
-            string uid = string.Format("uid={0}", _accountInfo.userId);Params.Add(uid);
-            string roleid = "roleid=0";Params.Add(roleid);
-            string gameid = "gameid=YOUR_GAME_ID";Params.Add(gameid);
-            string cloudid = "cloudid=128";Params.Add(cloudid);
-            string gamename = "gamename=FishingTravel"; Params.Add(gamename);
-            string certification = "certification=0"; Params.Add(certification);
-            string ischannel = "ischannel=1"; Params.Add(ischannel);            string tysdktoken = "tysdktoken=" + _accountInfo.token; Params.Add(tysdktoken);
+            Params.Add("sdkurl=" + serverurl);
+            Params.Add("appid=YOUR_APP_ID");
+            Params.Add("clientid=YOUR_CLIENT_ID");
+            Params.Add(string.Format("uid={0}", _accountInfo.userId));
+            Params.Add("roleid=0");
+            Params.Add("gameid=YOUR_GAME_ID");
+            Params.Add("cloudid=128");
+            Params.Add("gamename=FishingTravel");
+            Params.Add("certification=0");
+            Params.Add("ischannel=1");
+            Params.Add("tysdktoken=" + _accountInfo.token);
             // 对参数按ascii排序
             Params.Sort();
             // 拼接 &
-            string concatenatedString = string.Join("&", Params.ToArray());
+            string concatenatedString = string.Join("&", Params);
             //拼接appsecret
             concatenatedString += "YOUR_APP_SECRET";
             //计算md5
             string md5Hash = CalculateMD5Hash(concatenatedString);
             //组合url，sign ,所有请求默认加isAbroad=1&lan=en
-            string ultimateurl = url + "?" + string.Join("&", Params.ToArray()) + "&sign=" + md5Hash + "&isAbroad=1&lan=en";
+            string ultimateurl = url + "?" + string.Join("&", Params) + "&sign=" + md5Hash + "&isAbroad=1&lan=en";
             Debug.Log("[LorsaNexFacade:Signout] url \n" + url);
             Application.OpenURL(ultimateurl);
         }
