@@ -186,10 +186,10 @@ namespace lorsanex
                 {
                     _accountInfo = new AccountInfo()
                     {
-                        userId = (int)loginResult["userId"],
-                        token = (string)loginResult["token"],
-                        jwtToken = (string)loginResult["jwttoken"],
-                        channelstr = (string)loginResult["loginChannelTypeC"]
+                        userId = userId,
+                        token = token,
+                        jwtToken = jwttoken,
+                        channelstr = channel
                     };
                     _accountInfo.Save();
                 }
@@ -514,7 +514,7 @@ namespace lorsanex
         public void ReadSKUFromJson(string json)
         {
             var arr = JArray.Parse(json);
-            var products = arr.Select(x => new SKUDetail()
+            products = arr.Select(x => new SKUDetail()
             {
                 price = x["price"].ToString(),
                 productId = x["productId"].ToString(),
@@ -524,7 +524,6 @@ namespace lorsanex
                 title = x["localizedTitle"].ToString(),
                 ProdKey = x["productIdentifier"].ToString(),
             }).ToList();
-            this.products = products;
         }
     }
     /// <summary>
